@@ -59,6 +59,7 @@ namespace App {
 			} else if (args.Length > 0 && args[0] == StringTable.GetInteractiveSwitch()) {
 				if (args.Length > 1) {
 					fileName = args[1];
+					file = parser.ParseFrom(fileName);
 
 					int index = 2;
 					scriptArgs = new string[args.Length - index];
