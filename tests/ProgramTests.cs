@@ -127,15 +127,15 @@ namespace App.Tests {
 		public void InteractiveRunsEachLineUntilEndOfInput() {
 			var result = Run("「一」を表示\n「二」を表示\n", StringTable.GetInteractiveSwitch());
 
-			Assert.StartsWith("一\n二\n", result.Out);
-			Assert.Equal(1, result.Code);
+			Assert.Equal("一\n二\n", result.Out);
+			Assert.Equal(0, result.Code);
 		}
 
 		[Fact]
 		public void InteractiveStartsOnItsInitialFile() {
 			var result = Run("「次」を表示\n", StringTable.GetInteractiveSwitch(), Script("init.txt", "「はじめ」を表示", "引数を表示"), "q");
 
-			Assert.StartsWith("はじめ\nq\n次\n", result.Out);
+			Assert.Equal("はじめ\nq\n次\n", result.Out);
 		}
 
 		[Fact]

@@ -191,8 +191,9 @@ namespace App {
 					// 対話モード
 					var pInteractive = scriptEngine.StartInteractive(file);
 
-					while (true) {
-						pInteractive.Run(Console.ReadLine());
+					string line;
+					while ((line = Console.ReadLine()) != null) {
+						pInteractive.Run(line);
 					}
 				} else {
 					scriptEngine.Run(file, null);
