@@ -189,11 +189,11 @@ namespace App {
 					}
 
 					// 対話モード
-					var pInteractive = scriptEngine.StartInteractive(file);
+					var session = scriptEngine.StartInteractive(file);
 
 					string line;
 					while ((line = Console.ReadLine()) != null) {
-						pInteractive.Run(line);
+						session.Run(line);
 					}
 				} else {
 					scriptEngine.Run(file, null);
