@@ -1,9 +1,6 @@
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace Localization {
-	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 	class StringTable {
 		internal static byte[] EncodedBytes;
 
